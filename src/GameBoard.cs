@@ -832,7 +832,7 @@ namespace Poker
                     if (this.AnimationState == Animation.Breaking)
                     {
                         scorePosition -= new Vector2(0, (scoreFadeFactor * scoreFadeDistance));
-                        scoreColor = new Color(255, 255, 255, (byte)(255 * (1 - scoreFadeFactor)));
+                        scoreColor = new Color(255, 255, 255, (int)(255 * (1 - scoreFadeFactor)));
                     }
                     
 

@@ -111,11 +111,11 @@ namespace Poker
                 // cycle.
                 if (pulseFactor < 0)
                 {
-                    color = new Color(255, 255, 255, (byte)(-pulseFactor * 255));
+                    color = new Color(255, 255, 255, (int)(-pulseFactor * 255));
                 }
                 else
                 {
-                    color = new Color(255, 255, 255, (byte)(pulseFactor * 255));
+                    color = new Color(255, 255, 255, (int)(pulseFactor * 255));
                 }
             }
         }
