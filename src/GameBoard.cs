@@ -1019,10 +1019,10 @@ namespace Poker
         // Method picks a random card
         private int RandomCard()
         {
-            // A new Random is built on each call. Next(0, 51) returns 0 to 50, because the upper
-            // bound is exclusive.
+            // A new Random is built on each call. Next(0, 52) returns 0 to 51, every row of
+            // AddCard's table, because the upper bound is exclusive.
             Random randNum = new Random();
-            int intTemp = randNum.Next(0, 51);
+            int intTemp = randNum.Next(0, 52);
             return intTemp;
         }
 
