@@ -143,6 +143,8 @@ namespace Poker
         /// </summary>
         protected override void Initialize()
         {
+            Window.Title = Settings.WindowTitle;
+
             // Called before base.Initialize, which initializes every added component.
             Sound.Initialize();
             base.Initialize();
