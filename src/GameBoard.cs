@@ -886,6 +886,9 @@ namespace Poker
                 SaveHighScores();
             }
 
+            // A Start pressed during play (the pause) is still pending in NextGameState. Cleared,
+            // it no longer ends the game-over screen at once: that waits for a new A or Start.
+            PokerGame.NextGameState = GameState.None;
             PokerGame.GameState = GameState.GameOver;
 
             intLevel = 1;
