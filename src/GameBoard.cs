@@ -1001,6 +1001,9 @@ namespace Poker
             // whatever IsGameOver left.
             gameOver = false;
             booDropCard = false;
+            // A game ended at level 20 ends under the New Level message; the next starts without.
+            AnimationState = Animation.None;
+            objNewLevel = null;
 
             // reset score at the bgin of a new game
             intScore = 0;
