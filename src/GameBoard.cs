@@ -43,7 +43,8 @@ namespace Poker
         private int intGridY = 0;
         private int intLevel = 1;
         private int intNextLevel = 10;
-        private float fltFallScalar = 1f;
+        // Level 1's speed, intLevel * 0.5f, as levelCheck and IsGameOver set it.
+        private float fltFallScalar = 0.5f;
         private bool booDropCard = false;
         private int intDropSpeed = 7;
         private Analyzer objAnalyzer = new Analyzer();
@@ -894,7 +895,7 @@ namespace Poker
             intLevel = 1;
             intNextLevel = 10;
 
-            // The reset speed for level 1 is 0.5, not the initial 1f set on the field.
+            // The reset speed for level 1 is 0.5, as the field starts.
             fltFallScalar = intLevel * 0.5f;
 
             return true;

@@ -72,7 +72,7 @@ namespace Poker.Tests
             GameBoard board = game.Board;
             Assert.All(board.objCardGrid.Cast<GridCard>(), cell => Assert.False(cell.isUsed));
             Assert.Equal(599, board.objNewCard.Position.X);
-            Assert.InRange(board.objNewCard.Position.Y, 0, 2);
+            Assert.Equal(0.5f, board.objNewCard.Position.Y);
             Assert.Equal((0, 1, 10), (board.intScore, (int)GameFixture.Get(board, "intLevel"), (int)GameFixture.Get(board, "intNextLevel")));
             Assert.Equal("GameMusic", ((Cue)GameFixture.Get(game.Game, "cueGameMusic")).Name);
 
