@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Xml.Serialization;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
@@ -249,9 +248,15 @@ namespace Poker.Tests
             using (Process poker = Process.Start(start))
             {
                 string window = Xdotool("search --sync --onlyvisible --name " + PokerGame.Settings.WindowTitle).Trim();
-                Xdotool("keydown --window " + window + " Escape");
+                // Again until the game reads it: the window can show before its first frame.
+                for (int i = 0; i < 40 && !poker.HasExited; i++)
+                {
+                    Xdotool("keydown --window " + window + " Escape");
+                    poker.WaitForExit(500);
+                }
 
-                Assert.True(poker.WaitForExit(20000), "the game closes");
+                Assert.True(poker.HasExited, "the game closes");
+                poker.WaitForExit();
                 Assert.Equal(0, poker.ExitCode);
                 Assert.Equal("", poker.StandardError.ReadToEnd());
             }
