@@ -198,6 +198,14 @@ namespace Poker.Tests
         }
 
         /// <summary>
+        /// Asserts that the screen shown is the one with this background.
+        /// </summary>
+        public void AssertBackground(string texture)
+        {
+            Assert.Equal(TextureColor(texture), Pixel(Screenshot(), 100, 100));
+        }
+
+        /// <summary>
         /// The colour of a placeholder texture (each is one colour).
         /// </summary>
         public Color TextureColor(string asset)

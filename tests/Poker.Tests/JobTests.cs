@@ -219,11 +219,11 @@ namespace Poker.Tests
         {
             game.ToTitle();
             game.Press(Keys.B);
-            Assert.Equal(game.TextureColor("Textures/help_frame"), game.Pixel(game.Screenshot(), 100, 100));
+            game.AssertBackground("Textures/help_frame");
             game.Press(Keys.A);
-            Assert.Equal(game.TextureColor("Textures/help2_frame"), game.Pixel(game.Screenshot(), 100, 100));
+            game.AssertBackground("Textures/help2_frame");
             game.Press(Keys.X);
-            Assert.Equal(game.TextureColor("Textures/title_frame"), game.Pixel(game.Screenshot(), 100, 100));
+            game.AssertBackground("Textures/title_frame");
             Assert.Equal(GameState.Started, PokerGame.GameState);
         }
 
@@ -232,9 +232,9 @@ namespace Poker.Tests
         {
             game.ToTitle();
             game.Press(Keys.X);
-            Assert.Equal(game.TextureColor("Textures/credits_frame"), game.Pixel(game.Screenshot(), 100, 100));
+            game.AssertBackground("Textures/credits_frame");
             game.Press(Keys.B);
-            Assert.Equal(game.TextureColor("Textures/title_frame"), game.Pixel(game.Screenshot(), 100, 100));
+            game.AssertBackground("Textures/title_frame");
         }
 
         /// <summary>

@@ -130,11 +130,11 @@ namespace Poker.Tests
         {
             game.ToTitle();
             game.Press(Keys.A, Keys.B, Keys.X);
-            Assert.Equal(game.TextureColor("Textures/credits_frame"), game.Pixel(game.Screenshot(), 100, 100));
+            game.AssertBackground("Textures/credits_frame");
 
             game.ToTitle();
             game.Press(Keys.A, Keys.B);
-            Assert.Equal(game.TextureColor("Textures/help_frame"), game.Pixel(game.Screenshot(), 100, 100));
+            game.AssertBackground("Textures/help_frame");
             game.ToTitle();
         }
 
