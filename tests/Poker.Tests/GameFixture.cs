@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
@@ -40,9 +41,12 @@ namespace Poker.Tests
             StartScores = new List<int>(PokerGame.HighScores);
         }
 
+        /// <summary>
+        /// The one highscores.xml in the game's container, under the fresh save folder.
+        /// </summary>
         public string ScoreFile
         {
-            get { return Path.Combine(SaveFolder, "SavedGames", "RedHotPoker", "highscores.xml"); }
+            get { return Directory.GetFiles(Path.Combine(SaveFolder, "SavedGames"), "highscores.xml", SearchOption.AllDirectories).Single(); }
         }
 
         internal GameBoard Board
