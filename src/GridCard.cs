@@ -117,6 +117,7 @@ namespace Poker
                 {
                     color = new Color(255, 255, 255, (int)(pulseFactor * 255));
                 }
+                spriteBatch.Draw(tile, Position, color);
             }
         }
 
