@@ -56,7 +56,7 @@ namespace Poker
             if (board.GameOver)
             {
                 // Drawn after the board in a deferred batch, so it lands on top; the position is
-                // fixed in pixels.
+                // in the 1280x720 design space.
                 SpriteBatch.Draw(gameOver, new Vector2(323, 264), Color.White);
             }
             SpriteBatch.End();

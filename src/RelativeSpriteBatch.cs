@@ -32,11 +32,11 @@ namespace Poker
         }
 
         /// <summary>
-        /// Ignores the color argument and draws unscaled at the raw position.
+        /// Draws the whole texture tinted with color, scaled and centred as the overload below.
         /// </summary>
         public void Draw(Texture2D texture, Vector2 position, Color color)
         {
-            base.Draw(texture, position, Color.White);
+            Draw(texture, position, null, color);
 
             return;
         }

@@ -290,6 +290,14 @@ namespace Poker.Tests
             Assert.Equal(Color.Black, game.Pixel(shot, 30, 300));
             Assert.Equal(title, game.Pixel(shot, 100, 595));
             Assert.Equal(Color.Black, game.Pixel(shot, 1170, 300));
+
+            // The board is scaled and centred with it: its cells, 319 to 949 by 74 to 638, now
+            // span 331 to 857 by 61 to 532.
+            game.NewGame();
+            shot = game.Screenshot();
+            Assert.Equal(game.TextureColor("Textures/empty_cell"), game.Pixel(shot, 400, 66));
+            Assert.Equal(game.TextureColor("Textures/play_frame"), game.Pixel(shot, 900, 560));
+            game.ToTitle();
             Resize(graphics, 1280, 720);
         }
 
