@@ -60,7 +60,7 @@ namespace Poker
                 StorageContainer container = OpenContainer(PokerGame.StorageDevice, "RedHotPoker");
                 string[] fileNames = container.GetFileNames("debug.xml");
                 // FileMode.Create replaces any earlier contents of the file.
-                Stream stream = container.OpenFile(fileNames[0], FileMode.Create);
+                Stream stream = container.OpenFile(fileNames.Length > 0 ? fileNames[0] : "debug.xml", FileMode.Create);
 
                 try
                 {
@@ -76,7 +76,8 @@ namespace Poker
         
         /// <summary>
         /// Callback for the storage selector that loads the high scores into HighScores when
-        /// config.xml exists; otherwise HighScores keeps its previous value.
+        /// debug.xml, the file the save callback writes, exists; otherwise HighScores keeps its
+        /// previous value.
         /// </summary>
         private static void getDebugAndTrace(IAsyncResult result)
         {
@@ -88,11 +89,11 @@ namespace Poker
             if (PokerGame.StorageDevice != null && PokerGame.StorageDevice.IsConnected)
             {
                 StorageContainer container = OpenContainer(PokerGame.StorageDevice, "RedHotPoker");
-                if (container.FileExists("config.xml"))
+                if (container.FileExists("debug.xml"))
                 {
                     // The reader owns the file stream, so disposing it in finally also closes the
                     // file.
-                    TextReader reader = new StreamReader(container.OpenFile("config.xml", FileMode.Open));
+                    TextReader reader = new StreamReader(container.OpenFile("debug.xml", FileMode.Open));
 
                     try
                     {
