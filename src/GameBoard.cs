@@ -970,7 +970,7 @@ namespace Poker
 
             if (PokerGame.StorageDevice != null && PokerGame.StorageDevice.IsConnected)
             {
-                StorageContainer container = OpenContainer(PokerGame.StorageDevice, "RedHotPoker");
+                using StorageContainer container = OpenContainer(PokerGame.StorageDevice, "RedHotPoker");
 
                 string[] fileNames = container.GetFileNames("highscores.xml");
                 string fileName = fileNames.Length > 0 ? fileNames[0] : "highscores.xml";
@@ -985,11 +985,10 @@ namespace Poker
                 }
                 finally
                 {
-                    // The stream and the container are both disposed even if serialization throws,
-                    // which commits or releases the container.
+                    // The stream is disposed even if serialization throws; the using disposes the
+                    // container on every path, which commits or releases it.
                     if (highScoreFile != null)
                         highScoreFile.Dispose();
-                    container.Dispose();
                 }
             }
         }

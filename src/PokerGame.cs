@@ -220,7 +220,8 @@ namespace Poker
             {
                 // Loading and first-time creation use the same container and file name; changing
                 // either leaves existing saves unread.
-                StorageContainer Container = OpenContainer(StorageDevice, "RedHotPoker");
+                // Disposed at the block's end, freeing the device's container for the next open.
+                using StorageContainer Container = OpenContainer(StorageDevice, "RedHotPoker");
                 if (Container.FileExists("highscores.xml") == true)
                 {
                     StreamReader fileStream = new StreamReader(Container.OpenFile("highscores.xml", System.IO.FileMode.Open));

@@ -57,7 +57,7 @@ namespace Poker
             // Only write out the save game if we have a valid storage device
             if (PokerGame.StorageDevice != null && PokerGame.StorageDevice.IsConnected)
             {
-                StorageContainer container = OpenContainer(PokerGame.StorageDevice, "RedHotPoker");
+                using StorageContainer container = OpenContainer(PokerGame.StorageDevice, "RedHotPoker");
                 string[] fileNames = container.GetFileNames("debug.xml");
                 // FileMode.Create replaces any earlier contents of the file.
                 Stream stream = container.OpenFile(fileNames.Length > 0 ? fileNames[0] : "debug.xml", FileMode.Create);
@@ -88,7 +88,7 @@ namespace Poker
 
             if (PokerGame.StorageDevice != null && PokerGame.StorageDevice.IsConnected)
             {
-                StorageContainer container = OpenContainer(PokerGame.StorageDevice, "RedHotPoker");
+                using StorageContainer container = OpenContainer(PokerGame.StorageDevice, "RedHotPoker");
                 if (container.FileExists("debug.xml"))
                 {
                     // The reader owns the file stream, so disposing it in finally also closes the
